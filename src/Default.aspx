@@ -24,7 +24,7 @@
 	<form runat="server">
 		<tc:TreeListControl1 id="_tl1" runat="server" />
 		<tc:TreeListControl2 id="_tl2" runat="server" />
-		<input type="submit" value="Submit">
+		<p><input type="submit" value="Submit"></p>
 	</form>
 </body>
 </html>
