@@ -3,7 +3,7 @@
 set -e
 cd "$(dirname "$0")"
 need=""
-command -v mono >/dev/null || need="$need mono-devel"
+command -v mcs >/dev/null || need="$need mono-devel"
 command -v fastcgi-mono-server4 >/dev/null || need="$need mono-fastcgi-server4"
 command -v nginx >/dev/null || need="$need nginx-light"
 command -v npm >/dev/null || need="$need nodejs npm"
