@@ -89,13 +89,14 @@ namespace TreeCheck
 			// Add the treelist to the control's html
 			try
 			{
-				// An exception from adding the tree is caught and dropped, so the search box and
-				// script below are still emitted.
+				// An exception from adding the tree is passed on: without the tree in SelTreeArea,
+				// the script and search IDs below would lack the naming-container prefix.
 				SelTreeArea.Controls.Add(treeList);
 			}
 			catch(Exception ex)
 			{       
 				string s = ex.Message;
+				throw;
 			}
 
 		    // Registers the tree's ClientID against the selection display 'TreeSelections1' in a

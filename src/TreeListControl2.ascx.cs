@@ -91,12 +91,13 @@ namespace TreeCheck
 			// Add the treelist to the control's html
 			try
 			{
-				// A failure while adding is swallowed, so rendering carries on without the tree.
+				// A failure while adding is passed on, so the page does not render without the tree.
 				TreeArea2.Controls.Add(treeList);
 			}
 			catch(Exception ex)
 			{
 				string s = ex.Message;
+				throw;
 			}
 	
 		   // Maps this tree to 'TreeSelections2'. Both this and the key "TreeListC2" must stay
