@@ -93,9 +93,8 @@ namespace TreeCheck
 				// the script and search IDs below would lack the naming-container prefix.
 				SelTreeArea.Controls.Add(treeList);
 			}
-			catch(Exception ex)
+			catch(Exception)
 			{       
-				string s = ex.Message;
 				throw;
 			}
 

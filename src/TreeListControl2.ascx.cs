@@ -94,9 +94,8 @@ namespace TreeCheck
 				// A failure while adding is passed on, so the page does not render without the tree.
 				TreeArea2.Controls.Add(treeList);
 			}
-			catch(Exception ex)
+			catch(Exception)
 			{
-				string s = ex.Message;
 				throw;
 			}
 	
